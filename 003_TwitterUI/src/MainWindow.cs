@@ -29,6 +29,7 @@ namespace TwitterUI {
             creds.Key = bitlyCredentials.Key; 
             creds.Secret = bitlyCredentials.Secret;
 			ShorteningService.InitializeService(creds);
+			new WeldeDor.UrlServices.UI.Behaviors.UrlShorteningBehavior().Attach(this.txtTweet);
 
 			this.txtTweet.Text = @"MSDN :  http://msdn.microsoft.com/en-us --- DotNetPro Forum : http://www.dotnetpro.de/newsgroups/ThreadList.aspx?groupId=15 --- Diese URL ist kurz : www.bing.com " ;
         }
