@@ -76,9 +76,9 @@ namespace WeldeDor.UIClassExtensions
                 // Create a Hyperlink
                 Hyperlink hyperlink;
 
-                // If hyperlinkText is not a valid absolute address, new Uri throws, and the
-                // exception is only written to debug output; the range may already be wrapped by
-                // then, leaving a link with no NavigateUri and no click handler.
+                // An address without a scheme, such as a bare host with a path, is kept as a
+                // relative uri, so its link still gets a NavigateUri and the click handler; any
+                // other failure is only written to debug output.
                 try
                 {
                     // The Hyperlink constructor wraps the found range in place, so the matched
@@ -87,7 +87,7 @@ namespace WeldeDor.UIClassExtensions
                     hyperlink.IsEnabled = true;
 
                     //Create a uri from the hyperlinkText to fill the Hyperlink's NavigateUri property
-                    hyperlink.NavigateUri = new Uri(hyperlinkText);
+                    hyperlink.NavigateUri = new Uri(hyperlinkText, UriKind.RelativeOrAbsolute);
 
                     // When no newHyperlinkText is passed, TargetName is set to an empty string.
                     hyperlink.TargetName = newHyperlinkText;

@@ -8,7 +8,7 @@ using System.Windows.Threading;
 namespace WeldeDor.UrlServices.UI.AttachedProperties
 {
     /// <summary>
-    /// All state is static, so only the most recently activated TextBox is tracked and shortened.
+    /// All state is static, so one lookup runs at a time, for the active TextBox typed in last.
     /// </summary>
     public class UrlAutoShortening
     {
@@ -32,8 +32,8 @@ namespace WeldeDor.UrlServices.UI.AttachedProperties
 
         private static void IsActiveChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            // Set before checking the new value, so deactivating any element also redirects the
-            // shared field.
+            // Set before checking the new value; the next keystroke points the shared field at
+            // the box typed in.
             textBox = sender as TextBox;
 
             if ((bool) e.NewValue)
@@ -60,9 +60,10 @@ namespace WeldeDor.UrlServices.UI.AttachedProperties
         private static void AssociatedObject_OnTextChanged(object sender, TextChangedEventArgs e)
         {
             var textBox = sender as TextBox;
-            // Skipping while busy keeps the write-back in the completion handler from scheduling
-            // another lookup.
+            // Edits made while a lookup runs are skipped; the completion handler stops the timer
+            // again after its write-back.
             if (textBox == null || urlShortener.IsBusy) return;
+            UrlAutoShortening.textBox = textBox;
             timer.Stop();
             timer.Start();
         }
@@ -70,8 +71,7 @@ namespace WeldeDor.UrlServices.UI.AttachedProperties
         private static void TimerOnTick(object sender, EventArgs e)
         {
             timer.Stop();
-            // Reads the shared textBox, not the sender, so text from whichever box was activated
-            // last is sent.
+            // Reads the shared textBox, the box last typed in, as the timer is no text box.
             urlShortener.RunWorkerAsync(textBox.Text);
 
 
@@ -98,6 +98,8 @@ namespace WeldeDor.UrlServices.UI.AttachedProperties
             }
             // Runs even when no dictionary came back, so the caret always returns to the end.
             textBox.SelectionStart = textBox.Text.Length;
+            // The write-back raised TextChanged after the worker finished, so that restart is undone.
+            timer.Stop();
         }
     }
 }

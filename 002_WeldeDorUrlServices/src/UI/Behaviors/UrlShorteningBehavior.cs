@@ -53,8 +53,8 @@ namespace WeldeDor.UrlServices.UI.Behaviors
 
         private void AssociatedObject_OnTextChanged(object sender, TextChangedEventArgs e)
         {
-            // Edits made while a lookup runs, including the replacements written back on
-            // completion, do not restart the timer.
+            // Edits made while a lookup runs do not restart the timer; the completion handler
+            // stops it again after writing back its replacements.
             if (sender == null || urlShortener.IsBusy) return;
             // Stop then Start restarts the countdown, so the lookup fires only after a full pause
             // in typing.
@@ -111,6 +111,8 @@ namespace WeldeDor.UrlServices.UI.Behaviors
                     }
                 }
             }
+            // The write-back raised TextChanged after the worker finished, so that restart is undone.
+            timer.Stop();
         }
 
         private void hyperlink_Click(object sender, RoutedEventArgs e)
