@@ -71,7 +71,7 @@ namespace WeldeDor.UrlServices.UI.AttachedProperties
         private static void TimerOnTick(object sender, EventArgs e)
         {
             timer.Stop();
-            // Reads the shared textBox, the box last typed in, as the timer is no text box.
+            // Reads the shared textBox, the box last typed in, since the sender here is the timer.
             urlShortener.RunWorkerAsync(textBox.Text);
 
 
