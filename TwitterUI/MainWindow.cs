@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using twitter.security;
 using WeldeDor.Security;
 using WeldeDor.UrlServices;
+using WeldeDor.UrlServices.UI.Behaviors;
 
 using AC.AvalonControlsLibrary.Controls;
 using WeldeDor.Community.ShawnDuggan.Windows.Controls;
@@ -20,16 +21,16 @@ namespace TwitterUI {
 
 			// The chosen DateTime is turned into a string here and parsed back in TweetSenden,
 			// both with the current culture, so the formats match.
-			this.btnSend.Click += (s, e) => { String text = this.txtTweet.Text; DateTime veröffentlichen = this.dtpDateTime.DateTimeSelected; this.TweetSenden(text, veröffentlichen.ToString()); };
+			this.btnSend.Click += (s, e) => this.TweetSenden(this.txtTweet.Text, this.dtpDateTime.DateTimeSelected.ToString());
 			
 			// The shortening service is initialized from an embedded resource before the window is
 			// shown, so it is set up before any send.
 			Token bitlyCredentials = Token.ReadFromRessource(typeof(MainWindow).Assembly, "TwitterUI.bitly.credentials.txt");
-            WeldeDor.Security.APIToken creds = new WeldeDor.Security.APIToken();
-            creds.Key = bitlyCredentials.Key; 
-            creds.Secret = bitlyCredentials.Secret;
+			APIToken creds = new APIToken();
+			creds.Key = bitlyCredentials.Key;
+			creds.Secret = bitlyCredentials.Secret;
 			ShorteningService.InitializeService(creds);
-			new WeldeDor.UrlServices.UI.Behaviors.UrlShorteningBehavior().Attach(this.txtTweet);
+			new UrlShorteningBehavior().Attach(this.txtTweet);
 
 			this.txtTweet.Text = @"MSDN :  http://msdn.microsoft.com/en-us --- DotNetPro Forum : http://www.dotnetpro.de/newsgroups/ThreadList.aspx?groupId=15 --- Diese URL ist kurz : www.bing.com " ;
         }

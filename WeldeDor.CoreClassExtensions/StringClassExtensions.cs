@@ -26,7 +26,7 @@ namespace WeldeDor.CoreClassExtensions
             // character, so "e.g." stays whole. A null string throws ArgumentNullException, and an
             // empty one yields no words.
             return Regex.Matches(strToSplit,
-                             WORD_SPLIT_PATTERN).Cast<Match>().Select(word => word.ToString()).AsEnumerable();
+                             WORD_SPLIT_PATTERN).Cast<Match>().Select(word => word.ToString());
         }
 
         /// <summary>
